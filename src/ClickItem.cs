@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class ClickItem : MonoBehaviour {
+
+	private Vector3 startPos;
+	private Vector3 endPos;
+	public CircleCollider2D coll;
+
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+	}
+	
+	void OnMouseDrag () {
+		endPos = Input.mousePosition - startPos;
+		// At 10 or more screen pixels from startPos the collider stays off until release.
+		if (endPos.magnitude >= 10) {
+			coll.enabled = false;			
+		}
+	}
+	
+	void OnMouseUp () {
+		coll.enabled = true;
+	}
+}
