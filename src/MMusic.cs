@@ -1,0 +1,3 @@
+public class MMusic {
+	public static float volume = 1f;
+}
