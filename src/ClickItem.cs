@@ -17,6 +17,10 @@ public class ClickItem : MonoBehaviour {
 		
 	}
 	
+	void OnMouseDown () {
+		startPos = Input.mousePosition;
+	}
+	
 	void OnMouseDrag () {
 		endPos = Input.mousePosition - startPos;
 		// At 10 or more screen pixels from startPos the collider stays off until release.
