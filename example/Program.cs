@@ -90,6 +90,8 @@ static class Program {
 		Console.WriteLine($"after {click.coll.enabled}");
 		press(buttonObject);
 		release(buttonObject);
+		// The release is still over the button (45 of its 100 half-width pixels), so Unity sends this too.
+		buttonObject.SendMessage("OnMouseUpAsButton");
 		button.enable = false;
 		Console.WriteLine($"button collider {box.size.x:F2}×{box.size.y:F2}, alpha after enable = false {button.alpha}");
 	}

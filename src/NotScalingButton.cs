@@ -30,7 +30,7 @@ public class NotScalingButton : MUIComponent{
 			onDown(this);
 	}
 	
-	void OnMouseUp(){
+	void OnMouseUpAsButton(){
 		if (onClick != null)
 			onClick(this);
 	}

@@ -89,12 +89,17 @@ public class ItemTests {
 		NotScalingButton target = button();
 		Scene.send(target.gameObject, "OnMouseDown", 0, 0);
 		Scene.send(target.gameObject, "OnMouseUp", 0, 0);
+		Scene.send(target.gameObject, "OnMouseUpAsButton", 0, 0);
 		List<string> calls = new List<string>();
 		target.onDown = b => calls.Add("down " + (b == target));
 		target.onClick = b => calls.Add("click " + (b == target));
 		Scene.send(target.gameObject, "OnMouseDown", 0, 0);
 		Scene.send(target.gameObject, "OnMouseUp", 0, 0);
-		Assert.Equal(new[] { "down True", "click True" }, calls);
+		Scene.send(target.gameObject, "OnMouseUpAsButton", 0, 0);
+		// Released off the button, Unity sends OnMouseUp alone: no click.
+		Scene.send(target.gameObject, "OnMouseDown", 0, 0);
+		Scene.send(target.gameObject, "OnMouseUp", 500, 500);
+		Assert.Equal(new[] { "down True", "click True", "down True" }, calls);
 	}
 
 	[Fact]
