@@ -65,7 +65,6 @@ public class ClearMask : MonoBehaviour {
 	Vector3 MouseToGameObject(Vector3 mouse, SpriteRenderer sr, Texture2D tx) {
 		Vector3 wp = Camera.main.ScreenToWorldPoint(mouse);
 		
-		Transform goTransform = sr.gameObject.transform;
         wp = sr.transform.worldToLocalMatrix.MultiplyPoint(wp);
         wp.z = 0;
         // Assumes 100 pixels per unit and a centred pivot. For example, local (0.5, -0.25) on a
@@ -99,15 +98,15 @@ public class ClearMask : MonoBehaviour {
 			if (Mathf.Abs(transition.x) > Mathf.Abs(transition.y)) {
 				if (prevPosition.x < curPosition.x) {
 					for (int i = (int)prevPosition.x; i <= curPosition.x; i++) {
-						float deltaY = (float) ((i-prevPosition.x) / transition.x); 
-						int yVal = (int)(((float)prevPosition.y) + deltaY * transition.y);
+						float deltaY = (i-prevPosition.x) / transition.x;
+						int yVal = (int)(prevPosition.y + deltaY * transition.y);
 						drawBrush(i, yVal);
 					}
 				}
 				else {
 					for (int i = (int)prevPosition.x; i >= curPosition.x; i--) {
-						float deltaY = (float) ((i-prevPosition.x) / transition.x); 
-						int yVal = (int)(((float)prevPosition.y) + deltaY * transition.y);
+						float deltaY = (i-prevPosition.x) / transition.x;
+						int yVal = (int)(prevPosition.y + deltaY * transition.y);
 						drawBrush(i, yVal);
 					}
 				}
@@ -115,15 +114,15 @@ public class ClearMask : MonoBehaviour {
 			else {
 				if (prevPosition.y < curPosition.y) {
 					for (int i = (int)prevPosition.y; i <= curPosition.y; i++) {
-						float deltaX = (float) ((i-prevPosition.y) / transition.y); 
-						int xVal = (int)(((float)prevPosition.x) + deltaX * transition.x);
+						float deltaX = (i-prevPosition.y) / transition.y;
+						int xVal = (int)(prevPosition.x + deltaX * transition.x);
 						drawBrush(xVal, i);
 					}
 				}
 				else {
 					for (int i = (int)prevPosition.y; i >= curPosition.y; i--) {
-						float deltaX = (float) ((i-prevPosition.y) / transition.y); 
-						int xVal = (int)(((float)prevPosition.x) + deltaX * transition.x);
+						float deltaX = (i-prevPosition.y) / transition.y;
+						int xVal = (int)(prevPosition.x + deltaX * transition.x);
 						drawBrush(xVal, i);
 					}
 				}
@@ -141,10 +140,10 @@ public class ClearMask : MonoBehaviour {
 		
 		// A start clamped to 0 keeps the full width, so near the left or bottom edge the block
 		// shifts inward.
-		int xStart = (int) Mathf.Min(Mathf.Max((int)(x - brushSize*0.5), 0), bTex.width);
-		int yStart = (int) Mathf.Min(Mathf.Max((int)(y - brushSize*0.5), 0), bTex.height);
-		int sx = (int) Mathf.Min(Mathf.Min(brushSize, bTex.width-xStart), tex.width-xStart);
-		int sy = (int) Mathf.Min(Mathf.Min(brushSize, bTex.height-yStart), tex.height-yStart);
+		int xStart = Mathf.Min(Mathf.Max((int)(x - brushSize*0.5), 0), bTex.width);
+		int yStart = Mathf.Min(Mathf.Max((int)(y - brushSize*0.5), 0), bTex.height);
+		int sx = Mathf.Min(Mathf.Min(brushSize, bTex.width-xStart), tex.width-xStart);
+		int sy = Mathf.Min(Mathf.Min(brushSize, bTex.height-yStart), tex.height-yStart);
 		if (sx > 0 && sy > 0) {
 			tex.SetPixels(xStart, yStart, sx, sy, cl);
 		}

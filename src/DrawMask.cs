@@ -65,7 +65,6 @@ public class DrawMask : MonoBehaviour {
 	Vector3 MouseToGameObject(Vector3 mouse, SpriteRenderer sr, Texture2D tx) {
 		Vector3 wp = Camera.main.ScreenToWorldPoint(mouse);
 		
-		Transform goTransform = sr.gameObject.transform;
         wp = sr.transform.worldToLocalMatrix.MultiplyPoint(wp);
         wp.z = 0;
         wp.x *= 100;
@@ -96,15 +95,15 @@ public class DrawMask : MonoBehaviour {
 			if (Mathf.Abs(transition.x) > Mathf.Abs(transition.y)) {
 				if (prevPosition.x < curPosition.x) {
 					for (int i = (int)prevPosition.x; i <= curPosition.x; i++) {
-						float deltaY = (float) ((i-prevPosition.x) / transition.x); 
-						int yVal = (int)(((float)prevPosition.y) + deltaY * transition.y);
+						float deltaY = (i-prevPosition.x) / transition.x;
+						int yVal = (int)(prevPosition.y + deltaY * transition.y);
 						drawBrush(i, yVal);
 					}
 				}
 				else {
 					for (int i = (int)prevPosition.x; i >= curPosition.x; i--) {
-						float deltaY = (float) ((i-prevPosition.x) / transition.x); 
-						int yVal = (int)(((float)prevPosition.y) + deltaY * transition.y);
+						float deltaY = (i-prevPosition.x) / transition.x;
+						int yVal = (int)(prevPosition.y + deltaY * transition.y);
 						drawBrush(i, yVal);
 					}
 				}
@@ -112,15 +111,15 @@ public class DrawMask : MonoBehaviour {
 			else {
 				if (prevPosition.y < curPosition.y) {
 					for (int i = (int)prevPosition.y; i <= curPosition.y; i++) {
-						float deltaX = (float) ((i-prevPosition.y) / transition.y); 
-						int xVal = (int)(((float)prevPosition.x) + deltaX * transition.x);
+						float deltaX = (i-prevPosition.y) / transition.y;
+						int xVal = (int)(prevPosition.x + deltaX * transition.x);
 						drawBrush(xVal, i);
 					}
 				}
 				else {
 					for (int i = (int)prevPosition.y; i >= curPosition.y; i--) {
-						float deltaX = (float) ((i-prevPosition.y) / transition.y); 
-						int xVal = (int)(((float)prevPosition.x) + deltaX * transition.x);
+						float deltaX = (i-prevPosition.y) / transition.y;
+						int xVal = (int)(prevPosition.x + deltaX * transition.x);
 						drawBrush(xVal, i);
 					}
 				}
