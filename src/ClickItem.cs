@@ -3,7 +3,7 @@ using UnityEngine;
 public class ClickItem : MonoBehaviour {
 
 	private Vector3 startPos;
-	private Vector3 endPos;
+	private Vector3 dragOffset;
 	public CircleCollider2D coll;
 
 	
@@ -22,9 +22,9 @@ public class ClickItem : MonoBehaviour {
 	}
 	
 	void OnMouseDrag () {
-		endPos = Input.mousePosition - startPos;
+		dragOffset = Input.mousePosition - startPos;
 		// At 10 or more screen pixels from startPos the collider stays off until release.
-		if (endPos.magnitude >= 10) {
+		if (dragOffset.magnitude >= 10) {
 			coll.enabled = false;			
 		}
 	}

@@ -151,11 +151,11 @@ public class DrawMask : MonoBehaviour {
 			// j.
 			for (int i = 0; i < sy; i++) {
 				for (int j = 0; j < sx; j++) {
-					int px = i + YDeltaStart;
-					int py = j + XDeltaStart;
+					int py = i + YDeltaStart;
+					int px = j + XDeltaStart;
 					// Same as (px - radius)^2 + (py - radius)^2 > radius^2. Outside the circle the
 					// current mask pixel is kept; inside it the brush pixel is used.
-					if (py*py + px*px - 2*radius*(px+py) + radius*radius > 0) {
+					if (px*px + py*py - 2*radius*(py+px) + radius*radius > 0) {
 						c[i*sx+j] = curr[i*sx+j];
 					}
 				}
